@@ -16,17 +16,24 @@ public static class Program
 {
 	public static void Main (string[] args)
 	{
-		int level = args.Length > 0 ? int.Parse (args [0]) : 1;
-		PlayerPrefs.SetInt ("C_Level", level);
-		PlayerPrefs.SetInt ("CurrentLevel", level);
-		PlayerPrefs.SetInt ("T_Levels", args.Length > 1 ? int.Parse (args [1]) : 1);
-		GameScene.Register ();
-		Engine.Load (GameScene.Name);
-		Engine.Frame ();
+		StartLevel (args.Length > 0 ? int.Parse (args [0]) : 1, args.Length > 1 ? int.Parse (args [1]) : 1);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			Command (line);
 		}
+	}
+
+	/// <summary>
+	/// Saves the level as the level map leaves it, loads the pool scene and runs its first frame.
+	/// </summary>
+	public static void StartLevel (int level, int unlocked)
+	{
+		PlayerPrefs.SetInt ("C_Level", level);
+		PlayerPrefs.SetInt ("CurrentLevel", level);
+		PlayerPrefs.SetInt ("T_Levels", unlocked);
+		GameScene.Register ();
+		Engine.Load (GameScene.Name);
+		Engine.Frame ();
 	}
 
 	/// <summary>

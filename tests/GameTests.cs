@@ -24,12 +24,7 @@ public class GameTests
 
 	private void Load (int level, int unlocked)
 	{
-		PlayerPrefs.SetInt ("C_Level", level);
-		PlayerPrefs.SetInt ("CurrentLevel", level);
-		PlayerPrefs.SetInt ("T_Levels", unlocked);
-		GameScene.Register ();
-		Engine.Load (GameScene.Name);
-		Engine.Frame ();
+		Program.StartLevel (level, unlocked);
 		pool = UnityEngine.Object.FindObjectOfType<CheckPontsScript> ();
 	}
 
