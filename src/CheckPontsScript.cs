@@ -387,7 +387,7 @@ public class CheckPontsScript : MonoBehaviour
 		print ("CALL");
 
 		if (waitingTimeForAd < 2.0f) {
-			while (!Advertisement.isInitialized || !Advertisement.IsReady ("rewardedVideo")) {
+			while (waitingTimeForAd < 2.0f && (!Advertisement.isInitialized || !Advertisement.IsReady ("rewardedVideo"))) {
 				Debug.Log ("Wait" + waitingTimeForAd);
 				waitingTimeForAd = waitingTimeForAd + 0.5f;
 				yield return new WaitForSeconds (0.5f);
@@ -418,7 +418,8 @@ public class CheckPontsScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only a fully watched ad restores the player. Skipped and failed results only log.
+	/// Only a fully watched ad restores the player. Skipped and failed results log and let the
+	/// paused countdown run on.
 	/// </summary>
 	private void HandleShowResult (ShowResult result)
 	{
@@ -429,9 +430,11 @@ public class CheckPontsScript : MonoBehaviour
 			break;
 		case ShowResult.Skipped:
 			Debug.Log ("The ad was skipped before reaching the end.");
+			timlimit = true;
 			break;
 		case ShowResult.Failed:
 			Debug.LogError ("The ad failed to be shown.");
+			timlimit = true;
 			break;
 		}
 	}

@@ -15,6 +15,7 @@ public class GameFailScript : MonoBehaviour
 	public Text coins;
 	public Text FlipsAwardtext;
 	public GameObject FlipsAwardObj;
+	bool cashAdded;
 
 	void OnEnable ()
 	{
@@ -39,14 +40,14 @@ public class GameFailScript : MonoBehaviour
 		iTween.ValueTo (gameObject, iTween.Hash ("from",0, "to", CoinsScript.coins, "time", 0.5f, "easetype", 
 			iTween.EaseType.easeInOutCubic, "onupdate", "ChangeCoinText"));
 
-		//adding coins to cash
+		//adding coins to cash, once a round: showing this screen again adds nothing
 
-		int cash =PlayerPrefs.GetInt ("Cash");
-		// This runs on every enable, so showing this screen again adds the same round's coins to
-		// Cash again.
-		cash += CoinsScript.coins;
+		if (!cashAdded) {
+			int cash =PlayerPrefs.GetInt ("Cash");
+			cash += CoinsScript.coins;
 
-		PlayerPrefs.SetInt ("Cash", cash);
+			PlayerPrefs.SetInt ("Cash", cash);
+		}
 
 		StartCoroutine (FlipsAwardFun ());
 
@@ -76,13 +77,15 @@ public class GameFailScript : MonoBehaviour
 			iTween.EaseType.easeInOutCubic, "onupdate", "ChangeFlipText", "oncomplete",
 			"UpdateCoinsText"));
 
-		// Cash gets the bonus only after this wait. Deactivating the object sooner stops the
-		// coroutine, and the bonus is never saved.
-		yield return new WaitForSeconds (2);
+		// Cash gets the bonus before the waits, so leaving this screen sooner still saves it.
+		if (!cashAdded) {
+			int cash =PlayerPrefs.GetInt ("Cash");
+			cash += flipsAward;
+			PlayerPrefs.SetInt ("Cash", cash);
+			cashAdded = true;
+		}
 
-		int cash =PlayerPrefs.GetInt ("Cash");
-		cash += flipsAward;
-		PlayerPrefs.SetInt ("Cash", cash);
+		yield return new WaitForSeconds (2);
 
 		yield return new WaitForSeconds (2);
 

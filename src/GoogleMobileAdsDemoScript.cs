@@ -45,6 +45,27 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 			bannerView.Show ();
 	}
 
+	// The rewarded video outlives the scene, so its handlers leave with this object; the banner and
+	// the interstitial are made again when the scene loads again. Before Start there is nothing to
+	// release.
+	void OnDestroy()
+	{
+			if (rewardBasedVideo == null)
+			{
+				return;
+			}
+			rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+			rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+			rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+			rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+			rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+			rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+
+			bannerView.Destroy ();
+			interstitial.Destroy ();
+	}
+
 	// Returns an ad request with custom ad targeting.
 	private AdRequest CreateAdRequest()
 	{

@@ -59,11 +59,14 @@ namespace UnityEngine.SceneManagement
 		}
 
 		/// <summary>
-		/// Unloads the scene and loads the named one: builds it, then Awake and OnEnable for every
-		/// active behaviour. Statics keep their values.
+		/// Unloads the scene, with OnDestroy for every behaviour that woke, and loads the named one:
+		/// builds it, then Awake and OnEnable for every active behaviour. Statics keep their values.
 		/// </summary>
 		public static void Load (string name)
 		{
+			foreach (Behaviour behaviour in Objects.SelectMany (go => go.GetComponents<Behaviour> ()).Where (behaviour => behaviour.awake).ToList ()) {
+				behaviour.Send ("OnDestroy");
+			}
 			Objects.Clear ();
 			coroutines.Clear ();
 			invokes.Clear ();

@@ -1,7 +1,7 @@
 // Stand-in for the rest of the Google Mobile Ads plug-in (namespace GoogleMobileAds.Api; Reward,
 // AdFailedToLoadEventArgs, CustomNativeEventArgs and MediationExtras are in src/): no ad network.
 // LoadAd loads at once; Show prints what it shows and raises the events, and an interstitial or a
-// rewarded video is used up by it. The request's targeting goes nowhere.
+// rewarded video is used up by it; Destroy unloads any ad. The request's targeting goes nowhere.
 using System;
 using UnityEngine;
 
@@ -108,6 +108,11 @@ namespace GoogleMobileAds.Api
         {
             loaded = true;
             Raise(OnAdLoaded, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
 
         public bool IsLoaded()

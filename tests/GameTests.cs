@@ -226,9 +226,11 @@ public class GameTests
 
 		Advertisement.adsReady = true;
 		Advertisement.result = ShowResult.Skipped;
+		bar = pool.videoBar.fillAmount;
 		Do ("click ActivePlayerOnReset", "wait 0.2");
 		Assert.True (pool.FlopeDialougeVideo.activeSelf);
 		Assert.NotEqual (LevelsHandlerScript.lastCheckPointPosition.position, Player.position);
+		Assert.True (pool.videoBar.fillAmount < bar);
 	}
 
 	[Fact]
@@ -245,10 +247,14 @@ public class GameTests
 		Assert.Equal ("3", result.flips.text);
 		Assert.Equal ("4", result.bestjumps.text);
 		Assert.Equal ("3", result.bestflips.text);
-		Assert.Equal (12, PlayerPrefs.GetInt ("Cash"));
+		Assert.Equal (13, PlayerPrefs.GetInt ("Cash"));
 		Do ("wait 0.6");
 		Assert.Equal ("2", result.coins.text);
 		Do ("wait 1.6");
+		Assert.Equal ("3", result.coins.text);
+		pool.FailedDialouge.SetActive (false);
+		pool.FailedDialouge.SetActive (true);
+		Do ("wait 2.2");
 		Assert.Equal (13, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal ("3", result.coins.text);
 	}
