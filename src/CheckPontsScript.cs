@@ -240,14 +240,14 @@ public class CheckPontsScript : MonoBehaviour
 	/// </summary>
 	void JumpsAndFlipsStatus(){
 		int currentLev = PlayerPrefs.GetInt ("CurrentLevel");
-		int pretempflip = PlayerPrefs.GetInt ("Flips");
+		int previousFlips = PlayerPrefs.GetInt ("Flips");
 		int previousJumps = PlayerPrefs.GetInt ("Jumps");
 
 
 		// Example: with CurrentLevel 3, key "Flips3" is raised only when tempFlipCount plus the
 		// "Flips" value is higher than the stored best.
-		if (PlayerPrefs.GetInt ("Flips" + currentLev) < (FlipCounts.tempFlipCount + pretempflip)) {
-			PlayerPrefs.SetInt ("Flips" + currentLev, (FlipCounts.tempFlipCount + pretempflip));
+		if (PlayerPrefs.GetInt ("Flips" + currentLev) < (FlipCounts.tempFlipCount + previousFlips)) {
+			PlayerPrefs.SetInt ("Flips" + currentLev, (FlipCounts.tempFlipCount + previousFlips));
 		}
 
 		if (PlayerPrefs.GetInt ("Jumps" + currentLev) < (LevelsHandlerScript.point)) {
@@ -467,10 +467,10 @@ public class CheckPontsScript : MonoBehaviour
 		FindObjectOfType<SmoothFollow> ().enabled = true;
 
 		// InitialPositions must be indexed like CamViews, one entry per point.
-		Transform PrePos = InitialPositions [LevelsHandlerScript.point];
+		Transform initialPosition = InitialPositions [LevelsHandlerScript.point];
 
-		CamViews [LevelsHandlerScript.point].transform.localPosition = PrePos.transform.localPosition;
-		print (PrePos.transform.localPosition);
+		CamViews [LevelsHandlerScript.point].transform.localPosition = initialPosition.transform.localPosition;
+		print (initialPosition.transform.localPosition);
 		// These go last so the checkpoint listens again only after the player is back in place.
 		over = false;
 		GetComponent<BoxCollider> ().enabled = true;
