@@ -116,12 +116,12 @@ public class CheckPontsScript : MonoBehaviour
 		// level.
 		currentLevel = PlayerPrefs.GetInt ("C_Level");
 		Player = characterManagerScript.SelectedCharcter;
-		playerParent = Player.transform.parent.transform;
+		playerParent = Player.transform.parent;
 		anim = Player.GetComponent<Animator> ();
 		over = false;
 		// Statics keep their values across scene loads, so they are cleared here on every load.
 		PrePos = ChangePos = timlimit = false;
-		EnvText.text = LevelsName [(currentLevel - 1)] + string.Empty;
+		EnvText.text = LevelsName [currentLevel - 1];
 		CurrentRound = 1;
 		StartCoroutine (RoundsFun ());
 		CoinsScript.coins = 0;
@@ -201,7 +201,7 @@ public class CheckPontsScript : MonoBehaviour
 				flipText.text = string.Empty + FlipCounts.flipCount;
 				// The int overload of Random.Range excludes the maximum, so indices 0..4 are
 				// picked and enjoyText needs at least 5 entries.
-				EnjoyText.text = (enjoyText [UnityEngine.Random.Range (0, 5)]).ToString ();
+				EnjoyText.text = enjoyText [UnityEngine.Random.Range (0, 5)];
 				CompleteBox.SetActive (true);
 				JumpsAndFlipsStatus ();
 				// Point 8 is the last checkpoint. On level 8 only the level-complete dialog shows.
@@ -359,8 +359,7 @@ public class CheckPontsScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator LoadingAds ()
 	{
-		float duration;
-		duration = Time.time + 3.0f;
+		float duration = Time.time + 3.0f;
 
 
 
@@ -451,8 +450,8 @@ public class CheckPontsScript : MonoBehaviour
 	/// </summary>
 	IEnumerator PlayerResetRoutine()
 	{
-		playerParent.transform.position = LevelsHandlerScript.lastCheckPointPosition.position;
-		playerParent.transform.rotation = LevelsHandlerScript.lastCheckPointPosition.rotation;
+		playerParent.position = LevelsHandlerScript.lastCheckPointPosition.position;
+		playerParent.rotation = LevelsHandlerScript.lastCheckPointPosition.rotation;
 		playerParent.gameObject.SetActive (false);
 
 		yield return new WaitForSeconds (0.1f);
@@ -469,8 +468,8 @@ public class CheckPontsScript : MonoBehaviour
 		// InitialPositions must be indexed like CamViews, one entry per point.
 		Transform initialPosition = InitialPositions [LevelsHandlerScript.point];
 
-		CamViews [LevelsHandlerScript.point].transform.localPosition = initialPosition.transform.localPosition;
-		print (initialPosition.transform.localPosition);
+		CamViews [LevelsHandlerScript.point].transform.localPosition = initialPosition.localPosition;
+		print (initialPosition.localPosition);
 		// These go last so the checkpoint listens again only after the player is back in place.
 		over = false;
 		GetComponent<BoxCollider> ().enabled = true;
@@ -543,11 +542,11 @@ public class CheckPontsScript : MonoBehaviour
 	private IEnumerator WaterSplashesonFloped ()
 	{
 		yield return new WaitForSeconds (0.2f);
-		waterSplash.gameObject.SetActive (true);
+		waterSplash.SetActive (true);
 		yield return new WaitForSeconds (1f);
 		ResetPlayer ();
 		yield return new WaitForSeconds (0.3f);
-		waterSplash.gameObject.SetActive (false);
+		waterSplash.SetActive (false);
 		playerParent.gameObject.SetActive (false);
 		Invoke ("ActivePlayer", 0.1f);
 	}
@@ -558,11 +557,11 @@ public class CheckPontsScript : MonoBehaviour
 	private IEnumerator WaterSplashes ()
 	{
 		yield return new WaitForSeconds (0.2f);
-		waterSplash.gameObject.SetActive (true);
+		waterSplash.SetActive (true);
 		yield return new WaitForSeconds (1f);
 		completePoint ();
 		yield return new WaitForSeconds (0.3f);
-		waterSplash.gameObject.SetActive (false);
+		waterSplash.SetActive (false);
 		playerParent.gameObject.SetActive (false);
 		Invoke ("ActivePlayer", 0.1f);
 	}

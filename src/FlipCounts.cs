@@ -8,7 +8,7 @@ public class FlipCounts : MonoBehaviour
 
 	private void Start ()
 	{
-		flipCount = (tempFlipCount = 0);
+		flipCount = tempFlipCount = 0;
 	}
 
 	/// <summary>

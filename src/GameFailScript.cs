@@ -30,7 +30,7 @@ public class GameFailScript : MonoBehaviour
 			int fl = PlayerPrefs.GetInt ("Flips" + level);
 			int jum= PlayerPrefs.GetInt ("Jumps" + level);
 			bestjumps.text ="" + jum;
-			bestflips.text = "" + fl;;
+			bestflips.text = "" + fl;
 		
 
 
